@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BeltLogic : MonoBehaviour
+{
+	public float Speed = 5;
+}
