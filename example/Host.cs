@@ -16,8 +16,13 @@ public static class Host
 		return 0;
 	}
 
-	// Starts the game at its first scene, then runs the script until it ends or the game quits.
 	public static void Run (string _game, TextReader _script, TextWriter _output) {
+		Start (_game, _output);
+		Script (_script, _output);
+	}
+
+	// A fresh world, the game at its first scene.
+	public static void Start (string _game, TextWriter _output) {
 		(string Name, Action Build)[] scenes = _game == "obmera" ? ObmeraScenes.All : MathScenes.All;
 		Engine.Reset ();
 		Engine.Build = name => {
@@ -31,6 +36,10 @@ public static class Host
 		};
 		Application.LoadLevel (scenes[0].Name);
 		Frame (_output);
+	}
+
+	// Runs the script's commands until it ends or the game quits.
+	public static void Script (TextReader _script, TextWriter _output) {
 		for (string line; !Engine.Quitting && (line = _script.ReadLine ()) != null; ) {
 			line = line.Trim ();
 			if (line.Length > 0 && !line.StartsWith ("#")) {

@@ -19,7 +19,7 @@ public class MenuTests
 		Assert.Equal (Color.yellow, Play.Find<Text> ("Help").color);
 		Assert.Equal (Color.cyan, Play.Find<Text> ("Quit").color);
 		string output = Play.Run ("obmera", "press S\npress S\npress S\npress S\npress S\npress Shoot\nshow\n");
-		Assert.Equal ("scene Menu\nquit\n", output.Replace ("\r", ""));
+		Assert.Equal ("scene Menu\nquit\n", output);
 	}
 
 	[Fact]

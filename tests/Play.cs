@@ -9,14 +9,22 @@ static class Play
 {
 	public static string Log;
 
+	static StringWriter s_output;
+
+	// A fresh game, then the script; nothing may log an error.
 	public static string Run (string _game, string _script) {
-		var output = new StringWriter ();
-		var log = new StringWriter ();
-		Engine.Log = log;
-		Host.Run (_game, new StringReader (_script), output);
-		Log = log.ToString ();
+		s_output = new StringWriter ();
+		Engine.Log = new StringWriter ();
+		Host.Start (_game, s_output);
+		return More (_script);
+	}
+
+	// More of the script, in the same game; what the game printed since it started.
+	public static string More (string _script) {
+		Host.Script (new StringReader (_script), s_output);
+		Log = Engine.Log.ToString ();
 		Assert.DoesNotContain ("Error", Log);
-		return output.ToString ();
+		return s_output.ToString ().Replace ("\r", "");
 	}
 
 	public static T Find<T> (string _name) { return GameObject.Find (_name).GetComponent<T> (); }
