@@ -73,7 +73,7 @@ static class ObmeraScenes
 		mine.DetectSound = Sound ("Mine Beep", 0.3f);
 		mine.HitSound = Sound ("Mine Hit", 0.2f);
 
-		GearsLogic gears = Solid (Place ("Gears", 40, 3.5f, ship.transform), 1, 1).gameObject.AddComponent<GearsLogic> ();
+		GearsLogic gears = Solid (Place ("Gears", 40, 4.5f, ship.transform), 1, 1).gameObject.AddComponent<GearsLogic> ();
 		gears.gameObject.AddComponent<AudioSource> ();
 		gears.DisablePrefab = disable;
 		gears.ExplosionPrefab = explosion;

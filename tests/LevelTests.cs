@@ -6,12 +6,10 @@ using Xunit;
 
 public class LevelTests
 {
-	const string Start = "load Level1\nwait 0.1\nsend Intro PlayBeep1\nsend Intro PlayBeep2\n";
+	public const string Start = "load Level1\nwait 0.1\nsend Intro PlayBeep1\nsend Intro PlayBeep2\n";
 
 	// Where the hero stands on the ship, from its left end.
-	static float OnShip () { return Play.At ("Obmera").x - Play.At ("Airship").x; }
-
-	static int Count (string _name) { return Play.More ("show\n").Split ("\n" + _name + " at").Length - 1; }
+	public static float OnShip () { return Play.At ("Obmera").x - Play.At ("Airship").x; }
 
 	[Fact]
 	public void HeroWaitsForTheIntroThenRunsTurnsJumpsAndLands () {
@@ -40,7 +38,7 @@ public class LevelTests
 	[Fact]
 	public void ShootFiresJamEveryTwentiethOfASecondWhereTheArmAims () {
 		Play.Run ("obmera", Start + "axis Aim Y 1\nwait 0.5\nhold Shoot\nwait 0.5\nrelease Shoot\n");
-		Assert.Equal (10, Count ("Jam(Clone)"));
+		Assert.Equal (10, Play.Count ("Jam(Clone)"));
 		Assert.True (Play.At ("Jam(Clone)").y > Play.At ("Gun Arm").y + 3);
 		Play.Run ("obmera", Start + "mouse 1000 384\nwait 0.5\npress Shoot\nwait 0.2\n");
 		Assert.True (Play.At ("Jam(Clone)").x > Play.At ("Gun Arm").x + 2);

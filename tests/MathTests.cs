@@ -11,12 +11,7 @@ public class MathTests
 		return screen ? screen.GetComponent<SpriteRenderer> ().sprite.name : null;
 	}
 
-	static void WaitFor (string _panel) {
-		for (int i = 0; i < 3000 && Panel () != _panel; i++) {
-			Play.More ("wait 0.02\n");
-		}
-		Assert.Equal (_panel, Panel ());
-	}
+	static void WaitFor (string _panel) { Play.Until (() => Panel () == _panel); }
 
 	// The answer to the problem on screen, worked out as a player would.
 	static int Solve () {

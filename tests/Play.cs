@@ -1,4 +1,5 @@
 // Runs a game through the example's host on a script, as a player would; the world it leaves is there to look at.
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -26,6 +27,22 @@ static class Play
 		Assert.DoesNotContain ("Error", Log);
 		return s_output.ToString ().Replace ("\r", "");
 	}
+
+	// Runs frames until the condition holds, for at most a minute of game time.
+	public static void Until (Func<bool> _condition) {
+		for (int i = 0; i < 3000 && !_condition (); i++) {
+			More ("wait 0.02\n");
+		}
+		Assert.True (_condition ());
+	}
+
+	// What the screen shows now.
+	public static string Show () {
+		int shown = s_output.ToString ().Length;
+		return "\n" + More ("show\n").Substring (shown);
+	}
+
+	public static int Count (string _name) { return Show ().Split ("\n" + _name + " at").Length - 1; }
 
 	public static T Find<T> (string _name) { return GameObject.Find (_name).GetComponent<T> (); }
 

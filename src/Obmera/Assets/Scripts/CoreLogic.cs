@@ -56,6 +56,9 @@ public class CoreLogic : MonoBehaviour
 	}
 
 	void Update () {
+		if (m_currentState < CoreState.Detonating && FindObjectOfType<AirshipMovement> ().AtEnd ()) {
+			FailExplode (true);
+		}
 		switch (m_currentState) {
 		case CoreState.Idle:
 			UpdateIdleState ();
@@ -100,11 +103,12 @@ public class CoreLogic : MonoBehaviour
 		}
 	}
 
-	private void FailExplode ()
+	private void FailExplode (bool _bakeryDestroyed = false)
 	{
 		var airship = FindObjectOfType<AirshipMovement> ();
 		var coresplosion = Instantiate (CoresplosionPrefab, (Vector2)airship.transform.position + CoreexplosionOffset, Quaternion.identity) as Coresplosion;
 		coresplosion.Success = false;
+		coresplosion.BakeryDestroyed = _bakeryDestroyed;
 		m_currentState = CoreState.End;
 		var music = FindObjectOfType<MusicLogic> ();
 		music.FadeOut ();
