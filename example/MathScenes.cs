@@ -98,36 +98,21 @@ static class MathScenes
 		Place ("EventSystem", 0, 0).AddComponent<EventSystem> ();
 	}
 
-	static Panel Page (string _name, float _seconds) { return new Panel { image = Art (_name), audio = Sound (_name, _seconds) }; }
+	static Panel Page (string _name, float _seconds, Action<Panel> _set = null) {
+		var panel = new Panel { image = Art (_name), audio = Sound (_name, _seconds) };
+		_set?.Invoke (panel);
+		return panel;
+	}
 
 	static Panel Problem (string _name, int _difficulty, float _mathTime, int _winIndex) {
-		Panel panel = Page (_name, 1);
-		panel.isMathProblem = true;
-		panel.difficulty = _difficulty;
-		panel.mathTime = _mathTime;
-		panel.winIndex = _winIndex;
-		return panel;
+		return Page (_name, 1, p => { p.isMathProblem = true; p.difficulty = _difficulty; p.mathTime = _mathTime; p.winIndex = _winIndex; });
 	}
 
-	static Panel Missed (string _name, int _jumpTo) {
-		Panel panel = Page (_name, 1.5f);
-		panel.removeHealth = true;
-		panel.jumpTo = _jumpTo;
-		return panel;
-	}
+	static Panel Missed (string _name, int _jumpTo) { return Page (_name, 1.5f, p => { p.removeHealth = true; p.jumpTo = _jumpTo; }); }
 
-	static Panel Solved (string _name) {
-		Panel panel = Page (_name, 1.5f);
-		panel.addHealth = true;
-		return panel;
-	}
+	static Panel Solved (string _name) { return Page (_name, 1.5f, p => p.addHealth = true); }
 
-	static Panel Music (string _name, AudioClip _song) {
-		Panel panel = Page (_name, 2);
-		panel.changeMusic = true;
-		panel.newSong = _song;
-		return panel;
-	}
+	static Panel Music (string _name, AudioClip _song) { return Page (_name, 2, p => { p.changeMusic = true; p.newSong = _song; }); }
 
 	static MathPack Sum (int _left, char _op, int _right) { return new MathPack { l = _left, op = _op, r = _right }; }
 

@@ -8,7 +8,7 @@ namespace UnityEngine.UI
 		public Color color = Color.white;
 
 		internal override string Shown () {
-			return enabled ? "text \"" + (text ?? "").Replace ("\n", "\\n") + "\"" + (color.a < 1f ? " alpha " + Engine.Number (color.a) : "") : null;
+			return enabled ? "text \"" + (text ?? "").Replace ("\n", "\\n") + "\"" + Engine.Alpha (color) : null;
 		}
 	}
 

@@ -127,9 +127,11 @@ public class FightTests
 		Play.More ("wait 1\n");
 	}
 
-	[Fact]
-	public void OffTheShipBeforeTheCoreBlowsTheSecondWaveIsWon () {
-		Detonate ("Level2");
+	[Theory]
+	[InlineData ("Level1", "Excellent work! But can you beat the second wave?")]
+	[InlineData ("Level2", "You are a Jam Master!")]
+	public void OffTheShipBeforeTheCoreBlowsTheLevelIsWon (string _level, string _reason) {
+		Detonate (_level);
 		Assert.Contains ("Countdown at (0, 3) text \"Escape to safety!\\n" + Play.Find<CoreLogic> ("Core").DetonationSecondsRemaining + "\"", Play.Show ());
 		float ship = Play.At ("Airship").x;
 		Play.More ("axis Horizontal -1\n");
@@ -139,7 +141,7 @@ public class FightTests
 		Assert.Equal (0.5f, Time.timeScale);
 		Assert.True (Play.Find<AudioSource> ("Music").volume < 1f);
 		Play.Until (() => GameObject.Find ("Reason Text"));
-		Assert.Equal ("You are a Jam Master!", Play.Find<Text> ("Reason Text").text);
+		Assert.Equal (_reason, Play.Find<Text> ("Reason Text").text);
 		Assert.Equal (1f, Time.timeScale);
 	}
 
