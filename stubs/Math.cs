@@ -45,8 +45,6 @@ namespace UnityEngine
 			return new Vector2 (Mathf.SmoothDamp (current.x, target.x, ref currentVelocity.x, smoothTime, maxSpeed, deltaTime),
 			                    Mathf.SmoothDamp (current.y, target.y, ref currentVelocity.y, smoothTime, maxSpeed, deltaTime));
 		}
-
-		public override string ToString () { return string.Format (CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3
