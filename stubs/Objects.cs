@@ -27,7 +27,7 @@ namespace UnityEngine
 		// Clones the prefab (or the object holding the component) with its children into the scene; returns the clone of what was passed.
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject source = original as GameObject ?? (original as Component).gameObject;
+			GameObject source = Holder (original);
 			GameObject copy = source.Clone (null);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
@@ -36,7 +36,10 @@ namespace UnityEngine
 
 		public static void Destroy (Object obj) { Engine.m_destroying.Add (obj); }
 
-		public static void DontDestroyOnLoad (Object target) { (target as GameObject ?? (target as Component).gameObject).m_kept = true; }
+		public static void DontDestroyOnLoad (Object target) { Holder (target).m_kept = true; }
+
+		// The object itself, or the one holding the component.
+		static GameObject Holder (Object _object) { return _object as GameObject ?? (_object as Component).gameObject; }
 
 		public static T FindObjectOfType<T> () where T : Object
 		{
@@ -198,8 +201,8 @@ namespace UnityEngine
 		internal override string Shown () {
 			var shown = new List<string> ();
 			foreach (FieldInfo f in GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance)) {
-				object value = f.GetValue (this);
 				if (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof (string)) {
+					object value = f.GetValue (this);
 					shown.Add (f.Name + "=" + (value is float v ? Engine.Number (v) : value));
 				}
 			}
