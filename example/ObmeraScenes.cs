@@ -114,6 +114,7 @@ static class ObmeraScenes
 		player.GunArm = Picture ("Gun Arm", 0, 1.2f, hero.transform).transform;
 		AudioSource squirt = player.GunArm.gameObject.AddComponent<AudioSource> ();
 		squirt.clip = Sound ("Jam Squirt", 600);
+		squirt.mute = true;
 		squirt.Play ();
 		player.JamSpawnPoint = Place ("Jam Spawn Point", 0, -0.8f, player.GunArm).transform;
 		player.JamSpawnPoint.rotation = Quaternion.Euler (0, 0, -90);
