@@ -28,8 +28,8 @@ static class ObmeraScenes
 		logic.HelpScreen = Picture ("HelpScreen", 0, -15).gameObject.AddComponent<HelpScreenLogic> ();
 	}
 
-	// The airship (origin at its lower left, 64 by 32) flies left from x 100 at the bakery by x 0, above the ground (top at
-	// y 0); its deck's top is at y 1. Along the deck: the hero's start, the belt, a turret, a mine, gears beside a door, a
+	// The airship (origin at its lower left, 64 by 32) flies left from x 100 at the bakery by x 0; its box reaches below
+	// the ground's top (y 0), so a hero standing there goes with it, and its deck's top is at y 1. Along the deck: the hero's start, the belt, a turret, a mine, gears beside a door, a
 	// laser fence and an outlet pipe, and the core at the far end.
 	static void Level (bool _isLevel2) {
 		GameObject explosion = Effect ("Explosion", 1f);
