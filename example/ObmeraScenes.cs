@@ -86,8 +86,8 @@ static class ObmeraScenes
 
 		CoreLogic core = Place ("Core", 58, 6, ship.transform).AddComponent<CoreLogic> ();
 		core.gameObject.AddComponent<AudioSource> ();
-		Solid (Place ("CoreGears", 0, 0, core.transform), 2, 2);
 		core.Turret = Picture ("Core Turret", 0, -1, core.transform).transform;
+		Solid (Place ("CoreGears", 0, 1, core.Turret), 2, 2);
 		core.ChargeFX = Picture ("ChargeFX", 0, -1.2f, core.transform);
 		core.Beam = Picture ("Beam", 0, -6, core.transform);
 		CoreBeamLogic beam = core.Beam.gameObject.AddComponent<CoreBeamLogic> ();

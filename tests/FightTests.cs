@@ -132,7 +132,10 @@ public class FightTests
 	[InlineData ("Level2", "You are a Jam Master!")]
 	public void OffTheShipBeforeTheCoreBlowsTheLevelIsWon (string _level, string _reason) {
 		Detonate (_level);
-		Assert.Contains ("Countdown at (0, 3) text \"Escape to safety!\\n" + Play.Find<CoreLogic> ("Core").DetonationSecondsRemaining + "\"", Play.Show ());
+		int remaining = Play.Find<CoreLogic> ("Core").DetonationSecondsRemaining;
+		Play.More ("axis Aim Y 0.35\nhold Shoot\nwait 2\nrelease Shoot\n");
+		Assert.Contains ("Countdown at (0, 3) text \"Escape to safety!\\n" + (remaining - 2) + "\"", Play.Show ());
+		Assert.Equal (2, Play.Log.Split ("Core Destroyed!").Length);
 		float ship = Play.At ("Airship").x;
 		Play.More ("axis Horizontal -1\n");
 		Play.Until (() => GameObject.Find ("Coresplosion(Clone)"));
@@ -148,9 +151,12 @@ public class FightTests
 	[Fact]
 	public void DyingAfterTheCoreBlowsSpeedsTheCountdownAndCatchesTheHero () {
 		Detonate ("Level1");
-		int remaining = Play.Find<CoreLogic> ("Core").DetonationSecondsRemaining;
-		Play.More ("press R\nwait 1\n");
-		Assert.Equal (remaining - 4, Play.Find<CoreLogic> ("Core").DetonationSecondsRemaining);
+		CoreLogic core = Play.Find<CoreLogic> ("Core");
+		int remaining = core.DetonationSecondsRemaining;
+		// Half a second into a second of the countdown, so that a second at four times the speed shows as 4 fewer.
+		Play.Until (() => core.DetonationSecondsRemaining < remaining);
+		Play.More ("wait 0.5\npress R\nwait 1\n");
+		Assert.Equal (remaining - 5, core.DetonationSecondsRemaining);
 		Play.Until (() => GameObject.Find ("Reason Text"));
 		Assert.Equal ("You were caught in the explosion of the airship.", Play.Find<Text> ("Reason Text").text);
 	}
