@@ -126,7 +126,7 @@ namespace UnityEngine
 		}
 
 		public static GameObject FindGameObjectWithTag (string tag) {
-			return Engine.m_objects.Find (go => go.tag == tag && go.activeInHierarchy);
+			return Engine.m_objects.FindLast (go => go.tag == tag && go.activeInHierarchy);
 		}
 
 		// Calls the named method, public or not, on every script of the object; one with no parameter is called even when a value is sent.

@@ -107,6 +107,16 @@ public class MathTests
 	}
 
 	[Fact]
+	public void AfterStartOverTheNewAnswerSetsTheTimer () {
+		Play.Run ("math", "wait 3.1\nsend Sort of OnMouseDown\n");
+		Play.Until (() => GameObject.Find ("Start over"));
+		Play.More ("send Start over OnMouseDown\nwait 3.2\nsend Yes OnMouseDown\n");
+		WaitFor ("Problem 1");
+		Play.More ("wait 2.1\n");
+		Assert.Equal ("Missed 1", Panel ());
+	}
+
+	[Fact]
 	public void ALoneMinusOrAWrongAnswerGoesOnToTheMissPanel () {
 		Play.Run ("math", "load Main\n");
 		WaitFor ("Problem 1");
