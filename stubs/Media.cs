@@ -18,12 +18,15 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float pitch = 1f;
-		public float volume = 1f;
+		float m_volume = 1f;
 		public bool mute;
 
 		float m_started = float.NaN;
 		AudioClip m_shot;
 		float m_shotStarted;
+
+		// Kept between 0 and 1.
+		public float volume { get { return m_volume; } set { m_volume = Mathf.Clamp01 (value); } }
 
 		public bool isPlaying { get { return clip != null && Time.time - m_started < clip.length; } }
 
@@ -43,6 +46,9 @@ namespace UnityEngine
 			if (m_shot != null && Time.time - m_shotStarted < m_shot.length && !mute) {
 				playing.Add ("plays " + m_shot.name);
 			}
+			if (playing.Count > 0 && volume < 1f) {
+				playing.Add ("volume " + Engine.Number (volume));
+			}
 			return playing.Count > 0 ? string.Join (" ", playing) : null;
 		}
 	}
@@ -50,6 +56,8 @@ namespace UnityEngine
 	public class AudioLowPassFilter : Behaviour
 	{
 		public float cutoffFrequency = 5000f;
+
+		internal override string Shown () { return enabled ? "lowpass " + Engine.Number (cutoffFrequency) : null; }
 	}
 
 	// A named blank placeholder.
@@ -160,9 +168,15 @@ public class tk2dSpriteAnimator : UnityEngine.Behaviour
 
 namespace UnityStandardAssets.ImageEffects
 {
-	public class NoiseAndGrain : UnityEngine.Behaviour { }
-	public class VignetteAndChromaticAberration : UnityEngine.Behaviour { }
-	public class Bloom : UnityEngine.Behaviour { }
-	public class Fisheye : UnityEngine.Behaviour { }
-	public class ColorCorrectionCurves : UnityEngine.Behaviour { }
+	// An effect shows its name while it is on.
+	public class ImageEffect : UnityEngine.Behaviour
+	{
+		internal override string Shown () { return enabled ? GetType ().Name : null; }
+	}
+
+	public class NoiseAndGrain : ImageEffect { }
+	public class VignetteAndChromaticAberration : ImageEffect { }
+	public class Bloom : ImageEffect { }
+	public class Fisheye : ImageEffect { }
+	public class ColorCorrectionCurves : ImageEffect { }
 }

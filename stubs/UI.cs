@@ -8,7 +8,7 @@ namespace UnityEngine.UI
 		public Color color = Color.white;
 
 		internal override string Shown () {
-			return enabled ? "text \"" + (text ?? "").Replace ("\n", "\\n") + "\"" + Engine.Alpha (color) : null;
+			return enabled ? "text \"" + (text ?? "").Replace ("\n", "\\n") + "\"" + Engine.Tint (color) : null;
 		}
 	}
 
