@@ -286,6 +286,14 @@ namespace UnityEngine
 			float c = (float)Math.Cos (a), s = (float)Math.Sin (a), x = p.x - m_position.x, y = p.y - m_position.y;
 			return new Vector3 ((c * x - s * y) / m_scale.x, (s * x + c * y) / m_scale.y, p.z - m_position.z);
 		}
+
+		// Its own scale when not 1 1, its own turn in degrees when turned.
+		internal override string Shown () {
+			float angle = Mathf.Repeat ((float)Math.Round (m_angle, 2), 360f);
+			string scale = m_scale.x != 1f || m_scale.y != 1f ? "scale " + Engine.Number (m_scale.x) + " " + Engine.Number (m_scale.y) : null;
+			string turn = angle != 0f ? "angle " + Engine.Number (angle) : null;
+			return scale != null && turn != null ? scale + " " + turn : scale ?? turn;
+		}
 	}
 
 	public class RectTransform : Transform
