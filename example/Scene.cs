@@ -24,7 +24,11 @@ static class Scene
 		return picture;
 	}
 
-	public static Sprite Art (string _name) { return new Sprite { name = _name }; }
+	public static Sprite Art (string _name) {
+		Sprite art = Sprite.Create (new Texture2D (1, 1), new Rect (0, 0, 1, 1), new Vector2 (0.5f, 0.5f));
+		art.name = _name;
+		return art;
+	}
 
 	public static AudioClip Sound (string _name, float _seconds) {
 		return AudioClip.Create (_name, (int)(_seconds * 1000), 1, 1000, false);

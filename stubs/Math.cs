@@ -81,6 +81,13 @@ namespace UnityEngine
 		public Vector4 (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 	}
 
+	public struct Rect
+	{
+		public float x, y, width, height;
+
+		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+	}
+
 	// A rotation about z only, kept as its angle in degrees.
 	public struct Quaternion
 	{

@@ -60,9 +60,17 @@ namespace UnityEngine
 		internal override string Shown () { return enabled ? "lowpass " + Engine.Number (cutoffFrequency) : null; }
 	}
 
-	// A named blank placeholder.
+	// A blank placeholder, made as the engine makes sprites; nothing is drawn, so what it is cut from is not kept.
 	public class Sprite : Object
 	{
+		Sprite () { }
+
+		public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite (); }
+	}
+
+	public class Texture2D : Object
+	{
+		public Texture2D (int width, int height) { }
 	}
 
 	public class SpriteRenderer : Behaviour
