@@ -114,6 +114,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Rad2Deg = 57.29578f;
+		public const float Deg2Rad = 0.017453292f;
 
 		public static float Sin (float f) { return (float)Math.Sin (f); }
 		public static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }

@@ -142,7 +142,7 @@ public class ObmeraController : MonoBehaviour {
 		if (joystickInput.magnitude > 0) {
 			joystickInput.Normalize();
 			float angle = Mathf.Atan2(joystickInput.y, joystickInput.x);
-			desiredAngle = isFacingLeft ? -57.29578f * angle -90f : 57.29578f * angle + 90f;
+			desiredAngle = isFacingLeft ? -Mathf.Rad2Deg * angle -90f : Mathf.Rad2Deg * angle + 90f;
 			// Smooth angle
 			m_currentGunArmAngle = Mathf.SmoothDampAngle(m_currentGunArmAngle,			// Current angle
 			                                           desiredAngle,					// Target angle
@@ -237,7 +237,7 @@ public class ObmeraController : MonoBehaviour {
 				new Vector2(-JamSpawnPoint.transform.right.x, JamSpawnPoint.transform.right.y) * 13 :
 				(Vector2)JamSpawnPoint.transform.right * 13;
 
-			m_verticalSpeed -= Mathf.Sin(0.017453292f * JamSpawnPoint.transform.rotation.eulerAngles.z) * 0.45f;
+			m_verticalSpeed -= Mathf.Sin(Mathf.Deg2Rad * JamSpawnPoint.transform.rotation.eulerAngles.z) * 0.45f;
 
 			m_reloadTime = 0.05f;
         }
