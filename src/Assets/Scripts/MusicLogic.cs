@@ -26,7 +26,7 @@ public class MusicLogic : MonoBehaviour {
 		m_respawnTimer += Time.deltaTime;
 
 		float t = Mathf.Clamp01 (m_respawnTimer / 5f);
-		m_filter.cutoffFrequency = Mathf.Lerp ((float)RespawnFreq, (float)NormalFreq, t);
+		m_filter.cutoffFrequency = Mathf.Lerp (RespawnFreq, NormalFreq, t);
 
 		m_filter.enabled = t != 1f;
 
