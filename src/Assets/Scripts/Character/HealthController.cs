@@ -74,7 +74,7 @@ public class HealthController : MonoBehaviour {
 
     public bool isPerfect()
     {
-        return health >= 6;
+        return health >= healthMax;
     }
 
     private int health;
