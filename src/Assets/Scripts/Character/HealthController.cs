@@ -4,7 +4,7 @@ public class HealthController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        G = transform.parent.gameObject;
+        parent = transform.parent.gameObject;
         
         health = 3;
         healthMax = 6;
@@ -41,7 +41,7 @@ public class HealthController : MonoBehaviour {
 
         if (health < 1)
         {
-            G.BroadcastMessage("onGameOver");
+            parent.BroadcastMessage("onGameOver");
         }
 
         sfx.clip = hurt;
@@ -79,7 +79,7 @@ public class HealthController : MonoBehaviour {
 
     private int health;
     private int healthMax;
-    private GameObject G;
+    private GameObject parent;
 
     private float flashTime;
     private float flashStart;

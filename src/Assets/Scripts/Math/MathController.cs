@@ -27,7 +27,7 @@ public class MathController : MonoBehaviour {
     private bool active;
     private bool isCorrect;
 
-    private GameObject G;
+    private GameObject parent;
 
     private int mLeft;
     private int mRight;
@@ -46,7 +46,7 @@ public class MathController : MonoBehaviour {
     #endregion
 
     void Start () {
-        G = transform.parent.gameObject; 
+        parent = transform.parent.gameObject; 
         PC = GetComponent<PanelController>();
 
         deactivate();
@@ -83,7 +83,7 @@ public class MathController : MonoBehaviour {
             if (Input.GetKeyDown(KeyCode.M))
             {
                 isCorrect = true;
-                G.BroadcastMessage("onProblemCorrect");
+                parent.BroadcastMessage("onProblemCorrect");
             }
             //if the user is actually typing, focus the input field
             if (Input.anyKeyDown && !isCorrect) { 
@@ -100,7 +100,7 @@ public class MathController : MonoBehaviour {
                     {
                         isCorrect = true;
                         answer.interactable = false;
-                        G.BroadcastMessage("onProblemCorrect");
+                        parent.BroadcastMessage("onProblemCorrect");
 
                         EventSystem.current.SetSelectedGameObject(dummyFocus.gameObject, null);
                         answer.OnPointerClick(new PointerEventData(EventSystem.current));

@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class PanelController : MonoBehaviour {
     void Start () {
-        G = transform.parent.gameObject;
+        parent = transform.parent.gameObject;
         pauseForMath = false;
         jumpToWin = false;
         index = 0;
@@ -36,7 +36,7 @@ public class PanelController : MonoBehaviour {
         {
             if (!gameEnded)
             {
-                G.BroadcastMessage("onGameEnd");
+                parent.BroadcastMessage("onGameEnd");
                 gameEnded = true;
             }
         }
@@ -68,15 +68,15 @@ public class PanelController : MonoBehaviour {
 
             if (current.removeHealth)
             {
-                G.BroadcastMessage("onRemoveHealth");
+                parent.BroadcastMessage("onRemoveHealth");
             }
 
             if (current.addHealth)
             {
-                G.BroadcastMessage("onAddHealth");
+                parent.BroadcastMessage("onAddHealth");
             }
 
-            G.BroadcastMessage("onPanelChange", current, SendMessageOptions.DontRequireReceiver);
+            parent.BroadcastMessage("onPanelChange", current, SendMessageOptions.DontRequireReceiver);
         }
     }
 
@@ -115,7 +115,7 @@ public class PanelController : MonoBehaviour {
     #region "Private Vars"
     private int index;
     private Panel current;
-    private GameObject G;
+    private GameObject parent;
 
     private bool pauseForMath;
     private bool jumpToWin;

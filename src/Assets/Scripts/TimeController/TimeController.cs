@@ -12,12 +12,12 @@ public class TimeController : MonoBehaviour {
     private float percentage;
     private bool isRunning;
     private bool problemCorrect;
-    private GameObject G;
+    private GameObject parent;
     private int gameDifficulty;
 
 	// Use this for initialization
 	void Start () {
-        G = transform.parent.gameObject;
+        parent = transform.parent.gameObject;
 
         isRunning = false;
 
@@ -62,7 +62,7 @@ public class TimeController : MonoBehaviour {
                 rightPie.enabled = false;
                 blackPie.enabled = false;
                 isRunning = false;
-                G.BroadcastMessage("onTimerStop", problemCorrect, SendMessageOptions.RequireReceiver);
+                parent.BroadcastMessage("onTimerStop", problemCorrect, SendMessageOptions.RequireReceiver);
             }
 
             if (Input.GetKeyDown(KeyCode.S))
@@ -79,7 +79,7 @@ public class TimeController : MonoBehaviour {
         timerStart = Time.time;
         timeDelta = 0;
         isRunning = true;
-        G.BroadcastMessage("onTimerStart");
+        parent.BroadcastMessage("onTimerStart");
     }
 
     void onPanelChange(Panel p)
