@@ -5,23 +5,23 @@ public class RestartButton : MonoBehaviour
 {
     public bool toTitle;
 
-    private Text t;
+    private Text text;
 
     // Use this for initialization
     void Start()
     {
-        t = GetComponent<Text>();
-        t.color = new Vector4(1, 1, 1, 0.6f);
+        text = GetComponent<Text>();
+        text.color = new Vector4(1, 1, 1, 0.6f);
     }
 
     void OnMouseOver()
     {
-        t.color = new Vector4(1, 1, 1, 1);
+        text.color = new Vector4(1, 1, 1, 1);
     }
 
     void OnMouseExit()
     {
-        t.color = new Vector4(1, 1, 1, 0.6f);
+        text.color = new Vector4(1, 1, 1, 0.6f);
     }
 
 
